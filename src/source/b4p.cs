@@ -212,9 +212,9 @@ namespace Dbasic
 				tdRunning = System.Threading.Thread.CurrentThread;
 				b4pdir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 				cPPC = "true";
-				if (b4pdir.StartsWith(@"file:\"))
+				if (b4pdir.StartsWith("file:"))
 				{
-					b4pdir = b4pdir.Remove(0, 6);
+					b4pdir = b4pdir.Remove(0, 5).TrimStart('\\');
 					if (Environment.OSVersion.Platform != System.PlatformID.WinCE) cPPC = "false";
 				}
 				initialize();
@@ -446,7 +446,7 @@ namespace Dbasic
 			try
 			{
 				_alfolders.Clear();
-				Other.DirSearch("_alfolders", (b4pdir + @"\albums"), "*").ToString(cul);
+				Other.DirSearch("_alfolders", (b4pdir + @"\Albums"), "*").ToString(cul);
 				_alfolders.Sort(Other.GetComparar((int)1));
 				var_x = "0";
 				double X_End = (_alfolders.Count - 1);
@@ -480,7 +480,7 @@ namespace Dbasic
 				{
 					return "";
 				}//End if.
-				_getimages(("\\albums\\" + var_value));
+				_getimages(("\\Albums\\" + var_value));
 
 				return "";
 
