@@ -75,7 +75,7 @@ public class TooeiTests : IDisposable
 		thread.SetApartmentState(ApartmentState.STA);
 		thread.IsBackground = true;
 		thread.Start();
-		Assert.True(thread.Join(30000), "the program did not end");
+		Assert.True(thread.Join(20000), "the program did not end");
 		if (error != null) throw new Exception(error.Message, error);
 	}
 
