@@ -168,7 +168,7 @@ namespace Dbasic.EnhancedControls
 		public CEnhancedImageButton(b4p program)
 		{
 			this.program = program;
-			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
 		}
 
 		public Bitmap MyBitmap
