@@ -312,7 +312,7 @@ namespace Dbasic.EnhancedControls
 
 		private void list_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			program.CEnhancedObject.RunEvent(name, "selectionchanged", SelectedIndex.ToString(b4p.cul), SelectedIndex < 0 ? "" : Items[SelectedIndex].ToString());
+			program.CEnhancedObject.RunEvent(name, "selectionchanged", SelectedIndex.ToString(b4p.cul), Text);
 		}
 	}
 

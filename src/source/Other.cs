@@ -70,10 +70,11 @@ namespace Dbasic
 		public string[] GetControls(string formName)
 		{
 			ArrayList names = new ArrayList();
+			object form = program.htControls["_" + formName.ToLower(b4p.cul)];
 			foreach (DictionaryEntry entry in program.htControls)
 			{
 				Control ctl = entry.Value as Control;
-				if (formName == "" || (ctl != null && ctl.Parent != null && ctl.Parent.FindForm() == program.htControls["_" + formName.ToLower(b4p.cul)]))
+				if (formName == "" || (ctl != null && ctl.Parent != null && ctl.Parent.FindForm() == form))
 					names.Add(((string)entry.Key).Substring(1));
 			}
 			return (string[])names.ToArray(typeof(string));
