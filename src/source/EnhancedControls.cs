@@ -147,11 +147,9 @@ namespace Dbasic.EnhancedControls
 	public class CEnhancedLabel : Label
 	{
 		public string name;
-		public b4p program;
 
 		public CEnhancedLabel(b4p program)
 		{
-			this.program = program;
 		}
 	}
 
